@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Inventory item whose behaviour is all inherited from InventoryItemBase.
+/// </summary>
+public class Clown : InventoryItemBase
+{
+    public override string Name { get { return "Clown"; } }
+
+}

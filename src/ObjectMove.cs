@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class ObjectMove : MonoBehaviour {
+
+    public float amountToMove;
+    public float speed;
+
+    private float currentPosX;
+    private float currentPosY;
+
+    // 0 = facing right
+    // 1 = facing left
+    private int facing;
+
+	// Use this for initialization
+	void Start ()
+    {
+        currentPosX = gameObject.transform.position.x;
+        facing = 0;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // The object patrols between its start x minus amountToMove and its start x. It starts
+        // moving right and turns only after passing an end. Speed is in units per second.
+        if(facing == 1)
+        {
+            if(gameObject.transform.position.x < currentPosX - amountToMove)
+            {
+                facing = 0;
+            }
+        }
+
+        if (facing == 0)
+        {
+            if (gameObject.transform.position.x > currentPosX)
+            {
+                facing = 1;
+            }
+        }
+
+        if (facing == 0)
+        {
+            transform.Translate(Vector2.right * speed * Time.deltaTime);
+        }
+
+        else if (facing == 1)
+        {
+            transform.Translate(-Vector2.right * speed * Time.deltaTime);
+        }
+	}
+}

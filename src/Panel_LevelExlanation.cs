@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Represents the GUI 'LevelExplanation' panel
+/// </summary>
+public class Panel_LevelExlanation : MonoBehaviour
+{
+    private bool IsActive;
+
+    /// <summary>
+    /// Hides/unhides the panel when mode changed 
+    /// </summary>
+    void Update()
+    {
+        // Only the children are toggled, so this object stays active and keeps polling. IsActive
+        // starts false, so an explanation that is active at start is shown on the first frame.
+        if (LevelData.levelData.IsLevelExplanation != IsActive)
+        {
+            SetChildrenActive(!IsActive);
+        }
+    }
+
+    /// <summary>
+    /// Hides/unhides the panel when mode changed 
+    /// </summary>
+    /// <param name="active">True if visible, false when hidden</param>
+    void SetChildrenActive(bool active)
+    {
+        for (int child = 0; child < transform.childCount; child++)
+        {
+            transform.GetChild(child).gameObject.SetActive(active);
+        }
+
+        IsActive = active;
+    }
+}

@@ -36,6 +36,7 @@ static class Program
         while (!Engine.Stopped && (line = Console.ReadLine()) != null)
         {
             string why = Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            Engine.EndOfFrame();
             if (why != null) Console.WriteLine(why);
         }
         Application.Quit();

@@ -68,7 +68,7 @@ public class GameData : MonoBehaviour
 
             if (loaded != null)
             {
-                gameData.playerData = loaded;
+                playerData = loaded;
 
                 //Count marbles:
                 CountTotalMarbles();
@@ -76,8 +76,6 @@ public class GameData : MonoBehaviour
             }
         }
 
-        // Sets the instance being loaded, unlike the success branch, which writes through the
-        // static reference.
         playerData = new PlayerData
         {
             levels = new List<Level> { }, totalStars = 0, firstTime = true, firstUnlocked = false, secondUnlocked = false, muteSound = false

@@ -62,8 +62,8 @@ public class LevelData : MonoBehaviour
     /// </summary>
     private void RefreshData()
     {
-        // Reuses the saved record object, so changes to level edit the player's saved entry
-        // directly.
+        // Reuses the saved record object, or adds the new one, so changes to level edit the player's
+        // saved entry directly.
         Level oldLevel = GameData.gameData.playerData.levels.Where(l => l.levelId == levelId).FirstOrDefault();
         if (oldLevel != null)
         {
@@ -73,6 +73,7 @@ public class LevelData : MonoBehaviour
         {
             //new
             level = new Level { levelId = levelId, finished = false, firstTime = true, bestTime = 0, stars = 0 };
+            GameData.gameData.playerData.levels.Add(level);
         }
 
         IsFinished = false;

@@ -15,7 +15,9 @@ public class LoadLevel : MonoBehaviour
 
     public void NextLevel()
     {
-        // Assumes the next level is the next scene in build order.
+        // Assumes the next level is the next scene in build order. This level's data goes, so the
+        // next level's own LevelData takes over.
+        Destroy(LevelData.levelData.gameObject);
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         Time.timeScale = 1;
     }

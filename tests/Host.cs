@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Runs the example as a user does: typed commands in, the printed screen out.</summary>
+public class Host : IDisposable
+{
+    public readonly string Data = Directory.CreateTempSubdirectory("granny").FullName;
+
+    /// <summary>Frames and clicks that open level 1 from a fresh map and start it.</summary>
+    public static readonly string[] StartLevel1 =
+    {
+        "frames 1", "click Canvas/Menu", "click Canvas/Menu", "frames 1",
+        "click Canvas/ScrollSnapRect/Content/Area1/House1", "frames 2", "click Canvas/Panel_LevelExplanation/Start",
+    };
+
+    public string Play(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", $"Example.dll --data {Data} --seed 1")
+        {
+            WorkingDirectory = AppContext.BaseDirectory,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        using var process = Process.Start(start);
+        process.StandardInput.Write(string.Join("\n", commands) + "\n");
+        process.StandardInput.Close();
+        string output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output;
+    }
+
+    /// <summary>The last line that show printed for the object at path, or null.</summary>
+    public static string Line(string output, string path) =>
+        output.Split('\n').LastOrDefault(l => l.StartsWith(path + " ") || l == path);
+
+    /// <summary>The last position that show printed for the object at path.</summary>
+    public static (float x, float y) At(string output, string path)
+    {
+        var m = Regex.Match(Line(output, path) ?? "", @"at \((-?[\d.]+), (-?[\d.]+)\)");
+        Assert.True(m.Success, path + " is not shown");
+        return (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value));
+    }
+
+    public void Dispose() => Directory.Delete(Data, true);
+}

@@ -106,6 +106,6 @@ static class Program
         }
         var level = LevelData.levelData;
         Console.WriteLine($"time scale {Time.timeScale}" + (level != null ? $", timer {level.Timer:0.00}" : "") +
-            $", quality {QualitySettings.names[QualitySettings.GetQualityLevel()]}, volume {AudioListener.volume}");
+            $", quality {QualitySettings.GetQualityLevel()} ({QualitySettings.names[QualitySettings.GetQualityLevel()]}), volume {AudioListener.volume}");
     }
 }

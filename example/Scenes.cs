@@ -171,10 +171,10 @@ static class Scenes
         granny.tag = "Player";
         granny.groundCheck = Make("GroundCheck", granny.transform, 0, -0.6f).transform;
         granny.ceilingCheck = Make("CeilingCheck", granny.transform, 0, 0.6f).transform;
-        granny.groundCheckRadius = 0.1f;
-        granny.whatIsGround = Mask("Ground", "Default");
-        Box("JumpCheck", granny.transform, 0.55f, -0.25f, 0.3f, 0.6f, "Player", typeof(GrannyJumpCheck)).GetComponent<BoxCollider2D>().isTrigger = true;
-        Box("ObstacleCheck", granny.transform, 0.55f, 0.3f, 0.3f, 0.4f, "Player", typeof(GrannyObstacleCheck)).GetComponent<BoxCollider2D>().isTrigger = true;
+        granny.groundCheckRadius = 0.03f;
+        granny.whatIsGround = Mask("Ground");
+        Box("JumpCheck", granny.transform, 1f, -0.25f, 0.3f, 0.5f, "Player", typeof(GrannyJumpCheck)).GetComponent<BoxCollider2D>().isTrigger = true;
+        Box("ObstacleCheck", granny.transform, 1.3f, 0.3f, 0.3f, 0.4f, "Player", typeof(GrannyObstacleCheck)).GetComponent<BoxCollider2D>().isTrigger = true;
         run.granny = granny;
 
         var camera = Make("Main Camera", null, 10.53f, 0.6f, typeof(Camera), typeof(CinemachineVirtualCamera), typeof(CameraLogic), typeof(BackgroundParallax));
@@ -195,16 +195,16 @@ static class Scenes
         platform.speed = 1;
 
         var inventory = new GameObject("Inventory", typeof(Inventory)).GetComponent<Inventory>();
-        inventory.inventoryItems = new GameObject[] { Item<Plank>("Plank", 0, -50, 4, 0.2f).gameObject, Item<Stairs>("Stairs", 5, -50, 1, 0.5f).gameObject,
-            Item<Clown>("Clown", 10, -50, 0.6f, 1.5f).gameObject, Item<Trampoline>("Trampoline", 15, -50, 1, 0.3f).gameObject, null, null, null, null };
+        inventory.inventoryItems = new GameObject[] { Item<Plank>("Plank", 0, -50, 4, 0.2f, "Ground").gameObject, Item<Stairs>("Stairs", 5, -50, 4, 0.5f, "Ground").gameObject,
+            Item<Clown>("Clown", 10, -50, 0.6f, 1.5f).gameObject, Item<Trampoline>("Trampoline", 15, -50, 2, 0.06f).gameObject, null, null, null, null };
         hud.Inventory = inventory;
 
-        Box("WallLeft", null, -10.5f, 1.5f, 1, 7, "Ground");
+        Box("WallLeft", null, -10.5f, 13, 1, 30, "Ground");
         Box("GroundLeft", null, -6.5f, -2.5f, 7, 5, "Ground");
         Box("PitBottom", null, -1.5f, -4.5f, 3, 1, "Ground");
         Box("Spikes", null, -1.5f, -3.8f, 3, 0.4f, "Ground", typeof(Hazard)).GetComponent<BoxCollider2D>().isTrigger = true;
         Box("GroundRight", null, 7, -2.5f, 14, 5, "Ground");
-        Box("WallRight", null, 14.5f, 1.5f, 1, 7, "Ground");
+        Box("WallRight", null, 14.5f, 13, 1, 30, "Ground");
 
         var dog = Box("Dog", null, -7, 0.3f, 1, 0.6f, "EnemyAI", typeof(Rigidbody2D), typeof(Animator), typeof(DogMovement)).GetComponent<DogMovement>();
         dog.tag = "Dog";
@@ -220,6 +220,6 @@ static class Scenes
         key.layerMask = ~Mask("Default");
         Item<EnemyItem>("Bone", 6, 0.2f, 0.4f, 0.4f, "EnemyItem").inventory = inventory;
         Box("Door", null, 8.5f, 1.5f, 0.4f, 3, "Default", typeof(Door));
-        Box("Finish", null, 11, 0.25f, 1, 0.5f, "Default", typeof(Finish)).GetComponent<BoxCollider2D>().isTrigger = true;
+        Box("Finish", null, 12, 0.25f, 4, 0.5f, "Default", typeof(Finish)).GetComponent<BoxCollider2D>().isTrigger = true;
     }
 }

@@ -14,7 +14,7 @@ public class Host : IDisposable
     public static readonly string[] StartLevel1 =
     {
         "frames 1", "click Canvas/Menu", "click Canvas/Menu", "frames 1",
-        "click Canvas/ScrollSnapRect/Content/Area1/House1", "frames 2", "click Canvas/Panel_LevelExplanation/Start",
+        "click Canvas/ScrollSnapRect/Content/Area1/House1", "frames 2", "click Canvas/Panel_LevelExplanation/Start", "frames 1",
     };
 
     public string Play(params string[] commands)
@@ -44,6 +44,12 @@ public class Host : IDisposable
         Assert.True(m.Success, path + " is not shown");
         return (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value));
     }
+
+    /// <summary>Level 1 started, then the given commands.</summary>
+    public string PlayLevel1(params string[] commands) => Play(StartLevel1.Concat(commands).ToArray());
+
+    /// <summary>The text of each show, in order.</summary>
+    public static string[] Shows(string output) => output.Split("time scale");
 
     public void Dispose() => Directory.Delete(Data, true);
 }

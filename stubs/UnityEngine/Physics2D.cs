@@ -131,14 +131,17 @@ namespace UnityEngine
             var colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var points = new Dictionary<(Collider2D, Collider2D), Vector2>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (!Meet(a, b) || !Overlap(a.bounds, b.bounds, out var dx, out var dy)) continue;
-                    now.Add((a, b));
-                    if (!a.isTrigger && !b.isTrigger) points[(a, b)] = PushOut(a, b, dx, dy);
-                }
+            // Several passes, as Unity's solver iterates, so a body resting on the ground passes on
+            // what lands on it.
+            for (int pass = 0; pass < 8; pass++)
+                for (int i = 0; i < colliders.Count; i++)
+                    for (int j = i + 1; j < colliders.Count; j++)
+                    {
+                        Collider2D a = colliders[i], b = colliders[j];
+                        if (!Meet(a, b) || !Overlap(a.bounds, b.bounds, out var dx, out var dy)) continue;
+                        now.Add((a, b));
+                        if (!a.isTrigger && !b.isTrigger) points[(a, b)] = PushOut(a, b, dx, dy);
+                    }
 
             var before = contacts;
             contacts = now;

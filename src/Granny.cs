@@ -214,7 +214,7 @@ public class Granny : MonoBehaviour
         // walking.
         Vector3 targetVelocity = new Vector2((move * (currentJump ? 50f : 10f)), rb.velocity.y);
         // While falling the horizontal target drops to a tenth, so she falls almost straight down.
-        rb.velocity = Vector3.SmoothDamp(rb.velocity, isFalling ? new Vector3(targetVelocity.x / 10, targetVelocity.y) : targetVelocity, ref velocity, movementSmoothing);
+        rb.velocity = Vector3.SmoothDamp(rb.velocity, isFalling ? (targetVelocity / 10) : targetVelocity, ref velocity, movementSmoothing);
     }
 
     public void TrampJump()

@@ -7,6 +7,8 @@ public class LevelTests : System.IDisposable
     const string Slots = "Canvas/HUD/InventoryPanel/", Finished = "Canvas/Panel_Finished/";
     /// <summary>Granny has the key in slot 5 after 50 frames; dropped on the door it opens it.</summary>
     static readonly string[] KeyOnDoor = { "frames 50", "drag " + Slots + "Slot5 8.5 1.5", "drop " + Slots + "Slot5" };
+    /// <summary>After the key and bone, a clown behind granny keeps her pacing between it and the door.</summary>
+    static readonly string[] Pacing = { "frames 60", "drag " + Slots + "Slot3 4 1", "drop " + Slots + "Slot3", "frames 30" };
     readonly Host host = new Host();
 
     [Fact]
@@ -14,7 +16,7 @@ public class LevelTests : System.IDisposable
     {
         var output = host.Play("frames 1", "click Canvas/Menu", "click Canvas/Menu", "frames 1", "click Canvas/ScrollSnapRect/Content/Area1/House1",
             "frames 45", "show", "click Canvas/Panel_LevelExplanation/Start", "frames 1", "show", "click Canvas/HUD/HUDPanel/Pause", "frames 1", "show",
-            "click Canvas/Panel_Pause/Resume", "frames 1", "show");
+            "click Canvas/Panel_Pause/Resume", "frames 1", "show", "click Canvas/HUD/HUDPanel/Pause", "frames 1", "click Canvas/Panel_Pause/Map", "frames 2", "show");
         var shows = Host.Shows(output);
         Assert.Contains("Canvas/Panel_LevelExplanation/Text \"Level 1: help granny reach the finish!\"", shows[0]);
         Assert.StartsWith(" 0, timer 0.00", shows[1]);
@@ -29,6 +31,7 @@ public class LevelTests : System.IDisposable
         Assert.Null(Host.Line(shows[3], "Canvas/Panel_Pause/Resume"));
         Assert.Null(Host.Line(shows[3], "Canvas/Blur/BlurArea"));
         Assert.StartsWith(" 1,", shows[4]);
+        Assert.NotNull(Host.Line(shows[4], "Canvas/TotalMarblesTekst"));
     }
 
     [Fact]
@@ -45,6 +48,46 @@ public class LevelTests : System.IDisposable
         Assert.NotNull(Host.Line(shows[2], "Canvas/ScrollSnapRect/Content/Area1/House1/Star3"));
         Assert.Contains("Canvas/ScrollSnapRect/Content/Area1/House2 HouseShine", shows[2]);
         Assert.Contains("\"3 / 15\"", host.Play("frames 1", "show"));
+    }
+
+    [Fact]
+    public void L2_ASlowerFinishGivesFewerMarblesAndKeepsTheBestTimeAndTotal()
+    {
+        File.WriteAllText(Path.Combine(host.Data, "saveFile.dat"),
+            "{\"firstTime\":false,\"totalStars\":3,\"levels\":[{\"levelId\":1,\"finished\":true,\"stars\":3,\"bestTime\":2.5,\"firstTime\":false}]}");
+        var output = host.PlayLevel1(Pacing.Concat(new[] { "frames 500", "drag " + Slots + "Slot5 8.5 1.5", "drop " + Slots + "Slot5", "frames 200", "show",
+            "click " + Finished + "Map", "frames 2", "show" }).ToArray());
+        var shows = Host.Shows(output);
+        Assert.NotNull(Host.Line(shows[0], Finished + "Marbles/Marble2"));
+        Assert.Null(Host.Line(shows[0], Finished + "Marbles/Marble3"));
+        Assert.Contains(Finished + "CurrentTime \"00:1", shows[0]);
+        Assert.Contains(Finished + "BestTime \"00:02\"", shows[0]);
+        Assert.Contains("\"3 / 15\"", shows[1]);
+    }
+
+    [Fact]
+    public void L3_RetryRestartsAtOnceAndMapLeavesTheGameOver()
+    {
+        var output = host.PlayLevel1("frames 300", "show", "click Canvas/Panel_GameOver/Retry", "frames 2", "show",
+            "frames 300", "click Canvas/Panel_GameOver/Map", "frames 2", "show");
+        var shows = Host.Shows(output);
+        Assert.NotNull(Host.Line(shows[0], "Canvas/Panel_GameOver/Retry"));
+        Assert.StartsWith(" 0,", shows[1]);
+        Assert.Null(Host.Line(shows[1], "Canvas/Panel_GameOver/Retry"));
+        Assert.Null(Host.Line(shows[1], "Canvas/Panel_LevelExplanation/Start"));
+        Assert.Equal(2, Host.At(shows[1], "Granny").x, 1);
+        Assert.StartsWith(" 1, timer 0.0", shows[2]);
+        Assert.NotNull(Host.Line(shows[2], "Canvas/TotalMarblesTekst"));
+    }
+
+    [Fact]
+    public void L3_NextOpensTheNextLevelFreshWithItsOwnRecord()
+    {
+        var output = host.PlayLevel1(KeyOnDoor.Concat(new[] { "frames 150", "click " + Finished + "Next", "frames 45", "show", "quit" }).ToArray());
+        Assert.Contains("Canvas/Panel_LevelExplanation/Text \"Level 2: help granny reach the finish!\"", output);
+        Assert.Null(Host.Line(output, Finished + "Next"));
+        Assert.Contains("time scale 0, timer 0.00", output);
+        Assert.Contains("{\"levelId\":2,\"finished\":false", File.ReadAllText(Path.Combine(host.Data, "saveFile.dat")));
     }
 
     public void Dispose() => host.Dispose();

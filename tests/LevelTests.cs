@@ -90,5 +90,39 @@ public class LevelTests : System.IDisposable
         Assert.Contains("{\"levelId\":2,\"finished\":false", File.ReadAllText(Path.Combine(host.Data, "saveFile.dat")));
     }
 
+    [Fact]
+    public void L4_GrannyWalksJumpsOnSpaceAndTurnsOnF()
+    {
+        var shows = Host.Shows(host.PlayLevel1("frames 20", "show", "key Space", "frames 15", "show", "frames 60", "show", "frames 5", "show",
+            "key F", "frames 10", "show", "frames 5", "show"));
+        Assert.True(Host.At(shows[0], "Granny").x > 2.5f);
+        Assert.True(Host.At(shows[1], "Granny").y > 1.2f);
+        float before = Host.At(shows[3], "Granny").x - Host.At(shows[2], "Granny").x, after = Host.At(shows[5], "Granny").x - Host.At(shows[4], "Granny").x;
+        Assert.True(before * after < 0, $"{before} then {after}");
+    }
+
+    [Fact]
+    public void L4_LeftShiftOrTheRunButtonRunsThenItRechargesAndRefusesPresses()
+    {
+        float walked = Host.At(host.PlayLevel1("frames 30", "show"), "Granny").x;
+        Assert.True(Host.At(host.PlayLevel1("key LeftShift", "frames 30", "show"), "Granny").x > walked + 1);
+        var output = host.PlayLevel1(Pacing.Concat(new[] { "click Canvas/HUD/HUDPanel/Run", "frames 30", "show", "frames 330", "show", "click Canvas/HUD/HUDPanel/Run" }).ToArray());
+        var shows = Host.Shows(output);
+        Assert.Equal("Canvas/HUD/HUDPanel/Run Run", Host.Line(shows[0], "Canvas/HUD/HUDPanel/Run"));
+        Assert.Matches(@"Run Run fill 0\.0\d \(off\)", Host.Line(shows[1], "Canvas/HUD/HUDPanel/Run"));
+        Assert.EndsWith("it can't be pressed", output.TrimEnd());
+    }
+
+    [Fact]
+    public void L5_L4_LeftAloneGrannyTurnsAtTheDoorFallsIntoThePitAndTheSpikesEndTheGame()
+    {
+        var output = host.PlayLevel1("frames 75", "show", "frames 300", "show");
+        var shows = Host.Shows(output);
+        Assert.InRange(Host.At(shows[0], "Granny").x, 6, 7.9f);
+        Assert.True(Host.At(shows[1], "Granny").y < -2);
+        Assert.NotNull(Host.Line(shows[1], "Canvas/Panel_GameOver/Retry"));
+        Assert.StartsWith(" 0,", shows[2]);
+    }
+
     public void Dispose() => host.Dispose();
 }

@@ -124,5 +124,50 @@ public class LevelTests : System.IDisposable
         Assert.StartsWith(" 0,", shows[2]);
     }
 
+    [Fact]
+    public void L6_ABoneDistractsTheDogSoGrannyPassesUnharmed()
+    {
+        var output = host.PlayLevel1("drag " + Slots + "Slot1 -1.5 0.5", "drop " + Slots + "Slot1", "frames 100",
+            "drag " + Slots + "Slot5 -4.5 0.5", "drop " + Slots + "Slot5", "frames 200", "show", "frames 50", "show");
+        var shows = Host.Shows(output);
+        Assert.Contains("Distracted", Host.Line(shows[0], "Dog"));
+        Assert.Null(Host.Line(shows[0], "Bone"));
+        Assert.True(Host.At(shows[1], "Granny").x < Host.At(shows[1], "Dog").x - 1);
+        Assert.StartsWith(" 1,", shows[2]);
+    }
+
+    [Fact]
+    public void L6_TheDogPatrolsNapsAndEndsTheGameOnTouchingGranny()
+    {
+        var patrol = Host.Shows(host.PlayLevel1(Pacing.Concat(Enumerable.Repeat(new[] { "frames 100", "show" }, 40).SelectMany(c => c)).ToArray()));
+        var xs = patrol.Take(40).Select(s => Host.At(s, "Dog").x).ToList();
+        Assert.InRange(xs.Max(), -4.2f, -3);
+        Assert.InRange(xs.Min(), -10, -8.8f);
+        Assert.Contains(patrol, s => Host.Line(s, "Dog").Contains("Sleeping"));
+        var output = host.PlayLevel1("drag " + Slots + "Slot1 -1.5 0.5", "drop " + Slots + "Slot1", "frames 300", "show");
+        Assert.NotNull(Host.Line(output, "Canvas/Panel_GameOver/Retry"));
+        Assert.True(Host.At(output, "Granny").x < -3);
+    }
+
+    [Fact]
+    public void L7_DraggedItemsFollowThePointerTurnRedOnSomethingAndDropFreeOrGoBack()
+    {
+        var output = host.PlayLevel1("show", "frames 60", "show", "drag " + Slots + "Slot3 5 -0.5", "frames 10", "show", "drop " + Slots + "Slot3", "frames 1", "show",
+            "drag " + Slots + "Slot3 2 5", "frames 2", "show", "drop " + Slots + "Slot3", "frames 80", "show");
+        var shows = Host.Shows(output);
+        Assert.Contains(Slots + "Slot4/Image Trampoline", shows[0]);
+        Assert.Null(Host.Line(shows[0], Slots + "Slot5/Image"));
+        Assert.Contains(Slots + "Slot5/Image Key", shows[1]);
+        Assert.Contains(Slots + "Slot6/Image Bone", shows[1]);
+        Assert.EndsWith("red", Host.Line(shows[2], "Clown"));
+        Assert.InRange(Host.At(shows[2], "Clown").y, -1, 0);
+        Assert.Null(Host.Line(shows[3], "Clown"));
+        Assert.Contains(Slots + "Slot3/Image Clown", shows[3]);
+        Assert.DoesNotContain("red", Host.Line(shows[4], "Clown"));
+        Assert.InRange(Host.At(shows[4], "Clown").y, 4, 6);
+        Assert.Equal(0.75f, Host.At(shows[5], "Clown").y, 1);
+        Assert.Null(Host.Line(shows[5], Slots + "Slot3/Image"));
+    }
+
     public void Dispose() => host.Dispose();
 }

@@ -169,5 +169,41 @@ public class LevelTests : System.IDisposable
         Assert.Null(Host.Line(shows[5], Slots + "Slot3/Image"));
     }
 
+    [Fact]
+    public void L9_APlankCarriesHerStairsAreClimbedAClownTurnsHerAndTheTrampolineBouncesHer()
+    {
+        var crossed = host.PlayLevel1("drag " + Slots + "Slot1 -1.5 0.5", "drop " + Slots + "Slot1", "frames 250", "show");
+        Assert.Equal(0.1f, Host.At(crossed, "Plank").y, 2);
+        Assert.True(Host.At(crossed, "Granny").x < -3.2f && Host.At(crossed, "Granny").y > 0.5f);
+
+        var climbed = Host.Shows(host.PlayLevel1("frames 80", "drag " + Slots + "Slot2 2.5 0.5", "drop " + Slots + "Slot2", "frames 105", "show"));
+        Assert.Equal(1.1f, Host.At(climbed[0], "Granny").y, 1);
+
+        var turned = Host.Shows(host.PlayLevel1("drag " + Slots + "Slot3 4 1", "drop " + Slots + "Slot3", "frames 30", "show", "frames 10", "show"));
+        Assert.True(Host.At(turned[1], "Granny").x < Host.At(turned[0], "Granny").x);
+        Assert.True(Host.At(turned[0], "Granny").x < 3.3f);
+
+        var bounced = Host.Shows(host.PlayLevel1("frames 80", "drag " + Slots + "Slot4 4 0.5", "drop " + Slots + "Slot4", "frames 40", "show", "frames 10", "show"));
+        Assert.True(Host.At(bounced[1], "Granny").y > 5);
+        Assert.True(Host.At(bounced[0], "Granny").x - Host.At(bounced[1], "Granny").x > 2);
+    }
+
+    [Fact]
+    public void L10_TheCameraFramesGrannyAhead_L11_TheSceneryMoves()
+    {
+        var shows = Host.Shows(host.PlayLevel1("frames 10", "show", "frames 70", "show", "frames 1500", "show"));
+        float width = 16 * 1920 / 1080f;
+        Assert.Equal(0.2f, (Host.At(shows[0], "Granny").x - Host.At(shows[0], "Main Camera").x) / width + 0.5f, 2);
+        Assert.Equal(0.8f, (Host.At(shows[1], "Granny").x - Host.At(shows[1], "Main Camera").x) / width + 0.5f, 2);
+        float camera = Host.At(shows[1], "Main Camera").x - Host.At(shows[0], "Main Camera").x;
+        Assert.True((Host.At(shows[1], "Hills").x - Host.At(shows[0], "Hills").x) * camera < 0);
+        Assert.True((Host.At(shows[1], "Trees").x - Host.At(shows[0], "Trees").x) * camera < 0);
+        Assert.True(Host.At(shows[1], "Cloud").x < Host.At(shows[0], "Cloud").x);
+        Assert.True(Host.At(shows[2], "Cloud").x > 0);
+        Assert.NotEqual(Host.At(shows[1], "Water").y, Host.At(shows[0], "Water").y);
+        Assert.NotEqual(Host.Line(shows[1], "Sun"), Host.Line(shows[0], "Sun"));
+        Assert.NotEqual(Host.At(shows[1], "Platform").x, Host.At(shows[0], "Platform").x);
+    }
+
     public void Dispose() => host.Dispose();
 }

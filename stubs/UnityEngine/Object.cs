@@ -70,7 +70,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInParent<T>() where T : Component
+        internal T GetComponentInParent<T>() where T : Component
         {
             for (var t = transform; t != null; t = t.parent)
                 if (t.GetComponent<T>() is T found) return found;

@@ -96,10 +96,10 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
-            else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
+            ignored.Add((layer1, layer2));
+            ignored.Add((layer2, layer1));
         }
 
         internal static List<Collider2D> Colliders(int layerMask = -1) => Engine.All()

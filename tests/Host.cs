@@ -45,6 +45,14 @@ public class Host : IDisposable
         return (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value));
     }
 
+    /// <summary>Writes a save file whose levels 1 to count are finished with the given stars in 2.5 s.</summary>
+    public void Save(int count, int stars, float total, bool firstUnlocked = false)
+    {
+        var levels = string.Join(",", Enumerable.Range(1, count).Select(id => $"{{\"levelId\":{id},\"finished\":true,\"stars\":{stars},\"bestTime\":2.5,\"firstTime\":false}}"));
+        File.WriteAllText(Path.Combine(Data, "saveFile.dat"),
+            $"{{\"firstTime\":false,\"totalStars\":{total},\"firstUnlocked\":{(firstUnlocked ? "true" : "false")},\"secondUnlocked\":false,\"muteSound\":false,\"levels\":[{levels}]}}");
+    }
+
     /// <summary>Level 1 started, then the given commands.</summary>
     public string PlayLevel1(params string[] commands) => Play(StartLevel1.Concat(commands).ToArray());
 

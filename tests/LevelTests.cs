@@ -53,8 +53,7 @@ public class LevelTests : System.IDisposable
     [Fact]
     public void L2_ASlowerFinishGivesFewerMarblesAndKeepsTheBestTimeAndTotal()
     {
-        File.WriteAllText(Path.Combine(host.Data, "saveFile.dat"),
-            "{\"firstTime\":false,\"totalStars\":3,\"levels\":[{\"levelId\":1,\"finished\":true,\"stars\":3,\"bestTime\":2.5,\"firstTime\":false}]}");
+        host.Save(1, 3, 3);
         var output = host.PlayLevel1(Pacing.Concat(new[] { "frames 500", "drag " + Slots + "Slot5 8.5 1.5", "drop " + Slots + "Slot5", "frames 200", "show",
             "click " + Finished + "Map", "frames 2", "show" }).ToArray());
         var shows = Host.Shows(output);

@@ -8,13 +8,7 @@ public class MapTests : System.IDisposable
     const string Menu = "click Canvas/Menu";
     readonly Host host = new Host();
 
-    /// <summary>Writes a save file whose levels 1 to count are finished with the given stars.</summary>
-    void Save(int count, int stars, float total, bool firstUnlocked = false)
-    {
-        var levels = string.Join(",", Enumerable.Range(1, count).Select(id => $"{{\"levelId\":{id},\"finished\":true,\"stars\":{stars},\"bestTime\":5,\"firstTime\":false}}"));
-        File.WriteAllText(Path.Combine(host.Data, "saveFile.dat"),
-            $"{{\"firstTime\":false,\"totalStars\":{total},\"firstUnlocked\":{(firstUnlocked ? "true" : "false")},\"secondUnlocked\":false,\"muteSound\":false,\"levels\":[{levels}]}}");
-    }
+    void Save(int count, int stars, float total, bool firstUnlocked = false) => host.Save(count, stars, total, firstUnlocked);
 
     [Fact]
     public void M1_ProgressIsSavedOnQuitAndLoadedAtTheNextStart()

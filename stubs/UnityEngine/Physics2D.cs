@@ -121,12 +121,15 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (var body in Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null && b.moves))
+            foreach (var body in Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
-                body.velocity += new Vector2(0, -9.81f * body.gravityScale * dt) + body.force * (dt / body.mass);
-                body.transform.position += (Vector3)(body.velocity * dt);
+                if (body.moves)
+                {
+                    body.velocity += new Vector2(0, -9.81f * body.gravityScale * dt) + body.force * (dt / body.mass);
+                    body.transform.position += (Vector3)(body.velocity * dt);
+                }
+                body.force = Vector2.zero;
             }
-            foreach (var body in Engine.All().Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null)) body.force = Vector2.zero;
 
             var colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();

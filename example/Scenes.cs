@@ -151,6 +151,7 @@ static class Scenes
         var explanation = Ui("Panel_LevelExplanation", canvas, 960, 540, 0, 0, null, typeof(Panel_LevelExlanation)).transform;
         var typewriter = Hidden(Label("Text", explanation, 0, 100).gameObject).AddComponent<Typewriter>();
         typewriter.fullText = "Level " + id + ": help granny reach the finish!";
+        typewriter.delay = 0.04f;
         Hidden(Button("Start", explanation, 0, -200, 300, 100, manager.StartGame));
         var pause = Ui("Panel_Pause", canvas, 960, 540, 0, 0, null, typeof(Panel_Pause)).transform;
         Hidden(Button("Resume", pause, 0, 100, 300, 100, manager.ResumeGame));

@@ -22,7 +22,9 @@ public class GrannyJumpCheck : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // Jumps while something stays in the trigger and granny is grounded.
+        // Jumps while something stays in the trigger and granny is grounded; what stays sets the
+        // flag again, as something else leaving clears it.
+        OnTriggerEnter2D(collision);
         if (IsColliding && granny.onGround == true)
         {
             IsColliding = true;

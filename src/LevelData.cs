@@ -160,6 +160,11 @@ public class LevelData : MonoBehaviour
 
     private void OnDisable()
     {
+        // Only the kept instance saves: a duplicate destroyed in Awake holds no record of its own.
+        if (!this.Equals(levelData))
+        {
+            return;
+        }
         //Save level data.
         if (GameData.gameData.playerData.levels.Where(l => l.levelId == levelId).FirstOrDefault() == null)
         {

@@ -16,13 +16,14 @@ public class Typewriter : MonoBehaviour
 	
     IEnumerator ShowText()
     {
-        // One more character is shown each frame. The bound includes Length, so the last step
-        // shows the full text. An empty text yields a single frame.
+        // One more character is shown each delay, in real time as the explanation runs with time
+        // frozen (a delay of 0 is a frame). The bound includes Length, so the last step shows the
+        // full text. An empty text yields a single wait.
         for(int i = 0; i <= fullText.Length; i++)
         {
             currentText = fullText.Substring(0, i);
             GetComponent<UnityEngine.UI.Text>().text = currentText;
-            yield return null;
+            yield return new WaitForSecondsRealtime(delay);
         }
     }
 

@@ -18,7 +18,7 @@ public class LevelTests : System.IDisposable
             "frames 45", "show", "click Canvas/Panel_LevelExplanation/Start", "frames 1", "show", "click Canvas/HUD/HUDPanel/Pause", "frames 1", "show",
             "click Canvas/Panel_Pause/Resume", "frames 1", "show", "click Canvas/HUD/HUDPanel/Pause", "frames 1", "click Canvas/Panel_Pause/Map", "frames 2", "show");
         var shows = Host.Shows(output);
-        Assert.Contains("Canvas/Panel_LevelExplanation/Text \"Level 1: help granny reach the finish!\"", shows[0]);
+        Assert.Equal("Canvas/Panel_LevelExplanation/Text \"Level 1: help granny \"", Host.Line(shows[0], "Canvas/Panel_LevelExplanation/Text"));
         Assert.StartsWith(" 0, timer 0.00", shows[1]);
         Assert.Null(Host.Line(shows[0], "Canvas/HUD/HUDPanel/Pause"));
         Assert.NotNull(Host.Line(shows[0], "Canvas/Blur/BlurArea"));
@@ -82,7 +82,7 @@ public class LevelTests : System.IDisposable
     [Fact]
     public void L3_NextOpensTheNextLevelFreshWithItsOwnRecord()
     {
-        var output = host.PlayLevel1(KeyOnDoor.Concat(new[] { "frames 150", "click " + Finished + "Next", "frames 45", "show", "quit" }).ToArray());
+        var output = host.PlayLevel1(KeyOnDoor.Concat(new[] { "frames 150", "click " + Finished + "Next", "frames 80", "show", "quit" }).ToArray());
         Assert.Contains("Canvas/Panel_LevelExplanation/Text \"Level 2: help granny reach the finish!\"", output);
         Assert.Null(Host.Line(output, Finished + "Next"));
         Assert.Contains("time scale 0, timer 0.00", output);
@@ -98,6 +98,9 @@ public class LevelTests : System.IDisposable
         Assert.True(Host.At(shows[1], "Granny").y > 1.2f);
         float before = Host.At(shows[3], "Granny").x - Host.At(shows[2], "Granny").x, after = Host.At(shows[5], "Granny").x - Host.At(shows[4], "Granny").x;
         Assert.True(before * after < 0, $"{before} then {after}");
+        // The key she picks up again leaves her jump check as the stairs come into it: she still hops.
+        var hopped = host.PlayLevel1("frames 70", "drag " + Slots + "Slot5 5 0.3", "drop " + Slots + "Slot5", "drag " + Slots + "Slot2 2.5 0.5", "drop " + Slots + "Slot2", "frames 50", "show");
+        Assert.True(Host.At(hopped, "Granny").y > 1);
     }
 
     [Fact]

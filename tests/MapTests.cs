@@ -37,7 +37,7 @@ public class MapTests : System.IDisposable
         Assert.Contains("it can't be pressed", output);
         Assert.Contains(Area1 + "House2 HouseNoShine (off)", output);
         Save(1, 2, 2);
-        output = host.Play("frames 1", "show", "click " + Area1 + "House2", "frames 12", "show");
+        output = host.Play("frames 1", "show", "click " + Area1 + "House2", "frames 20", "show");
         Assert.Contains(Area1 + "House5 HouseShine", output);
         Assert.NotNull(Host.Line(output, Area1 + "House1/Star2"));
         Assert.Null(Host.Line(output, Area1 + "House1/Star3"));

@@ -1,6 +1,6 @@
 // Stand-in for Unity's services: Time, Input, Application, JsonUtility, Debug, WaitForSeconds,
-// Camera, and the parts that draw or play nothing here (Sprite, SpriteRenderer, Animator,
-// AudioListener, QualitySettings).
+// WaitForSecondsRealtime, Camera, and the parts that draw or play nothing here (Sprite,
+// SpriteRenderer, Animator, AudioListener, QualitySettings).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float time;
+        internal static float unscaledTime;
         public static float fixedDeltaTime = 0.02f;
         internal static float levelLoadTime;
         internal static bool inFixedStep;
@@ -23,6 +24,12 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     public enum KeyCode { Space, F, LeftShift, Escape }

@@ -85,7 +85,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        internal readonly List<(IEnumerator routine, float wakeAt, int frame)> routines = new List<(IEnumerator, float, int)>();
+        internal readonly List<(IEnumerator routine, float wakeAt, bool realtime, int frame)> routines = new List<(IEnumerator, float, bool, int)>();
 
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
     }

@@ -38,17 +38,17 @@ public class HUD : MonoBehaviour
         {
             Transform image = slot.GetChild(0);
             GameObject itemImage = image.gameObject;
-            Image image2 = image.GetComponent<Image>();
+            Image slotImage = image.GetComponent<Image>();
 
-            ItemDragHandler itemDragHandler = (slot.GetChild(1)).GetComponent<ItemDragHandler>();
+            ItemDragHandler itemDragHandler = slot.GetChild(1).GetComponent<ItemDragHandler>();
 
             if (!itemImage.activeSelf)
             {
                 itemImage.SetActive(true);
-                image2.sprite = e.Item.Image;
+                slotImage.sprite = e.Item.Image;
                 itemDragHandler.Inventory = Inventory;
                 itemDragHandler.Item = e.Item;
-                Vector3 scale = image2.transform.localScale;
+                Vector3 scale = slotImage.transform.localScale;
 
                 if (e.Item.Flip)
                 {                    
@@ -60,7 +60,7 @@ public class HUD : MonoBehaviour
                 {
                     scale.x = Mathf.Abs(scale.x);
                 }
-                image2.transform.localScale = scale;
+                slotImage.transform.localScale = scale;
                 
                 break;
             }
@@ -79,15 +79,15 @@ public class HUD : MonoBehaviour
         {
             Transform image = slot.GetChild(0);
             GameObject itemImage = image.gameObject;
-            Image image2 = image.GetComponent<Image>();
+            Image slotImage = image.GetComponent<Image>();
 
-            ItemDragHandler itemDragHandler = (slot.GetChild(1)).GetComponent<ItemDragHandler>();
+            ItemDragHandler itemDragHandler = slot.GetChild(1).GetComponent<ItemDragHandler>();
 
             // Clears only the first slot holding this item.
-            if (itemDragHandler.Item != null && itemDragHandler.Item.Equals((e.Item)))
+            if (itemDragHandler.Item != null && itemDragHandler.Item.Equals(e.Item))
             {
                 itemImage.SetActive(false);
-                image2.sprite = null;
+                slotImage.sprite = null;
                 itemDragHandler.Inventory = null;
                 itemDragHandler.Item = null;
                 break;

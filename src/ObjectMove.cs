@@ -5,8 +5,8 @@ public class ObjectMove : MonoBehaviour {
     public float amountToMove;
     public float speed;
 
-    private float currentPosX;
-    private float currentPosY;
+    private float startPosX;
+    private float startPosY;
 
     // 0 = facing right
     // 1 = facing left
@@ -15,7 +15,7 @@ public class ObjectMove : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        currentPosX = gameObject.transform.position.x;
+        startPosX = gameObject.transform.position.x;
         facing = 0;
 	}
 	
@@ -26,7 +26,7 @@ public class ObjectMove : MonoBehaviour {
         // moving right and turns only after passing an end. Speed is in units per second.
         if(facing == 1)
         {
-            if(gameObject.transform.position.x < currentPosX - amountToMove)
+            if(gameObject.transform.position.x < startPosX - amountToMove)
             {
                 facing = 0;
             }
@@ -34,7 +34,7 @@ public class ObjectMove : MonoBehaviour {
 
         if (facing == 0)
         {
-            if (gameObject.transform.position.x > currentPosX)
+            if (gameObject.transform.position.x > startPosX)
             {
                 facing = 1;
             }

@@ -212,7 +212,7 @@ public class Granny : MonoBehaviour
 
         // The jump step multiplies speed by 50, otherwise 10; at speed 20 and step 0.02 that is 4
         // walking.
-        Vector3 targetVelocity = new Vector2((move * (currentJump ? 50f : 10f)), rb.velocity.y);
+        Vector3 targetVelocity = new Vector2(move * (currentJump ? 50f : 10f), rb.velocity.y);
         // While falling the horizontal target drops to a tenth, so she falls almost straight down.
         rb.velocity = Vector3.SmoothDamp(rb.velocity, isFalling ? (targetVelocity / 10) : targetVelocity, ref velocity, movementSmoothing);
     }

@@ -23,13 +23,6 @@ public class Trampoline : InventoryItemBase
     {
         if(collision.gameObject.tag == "Player")
         {
-            // contacts[0] assumes the collision reports at least one contact point.
-            Vector3 localPoint = transform.InverseTransformPoint(collision.contacts[0].point); // The collision position in the local space of the trampoline's transform
-
-            Vector3 localPointMax = transform.InverseTransformPoint(this.gameObject.GetComponent<BoxCollider2D>().bounds.max);
-            Vector3 localPointMin = transform.InverseTransformPoint(this.gameObject.GetComponent<BoxCollider2D>().bounds.min);
-
-
             granny = collision.gameObject.GetComponent<Granny>();
 
             isTrampJump = true;

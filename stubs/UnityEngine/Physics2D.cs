@@ -63,16 +63,10 @@ namespace UnityEngine
         public void AddForce(Vector2 force) => this.force += force;
     }
 
-    public struct ContactPoint2D
-    {
-        public Vector2 point;
-    }
-
     public class Collision2D
     {
         public Collider2D collider;
         public GameObject gameObject => collider.gameObject;
-        public ContactPoint2D[] contacts;
     }
 
     public struct RaycastHit2D
@@ -133,7 +127,6 @@ namespace UnityEngine
 
             var colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            var points = new Dictionary<(Collider2D, Collider2D), Vector2>();
             // Several passes, as Unity's solver iterates, so a body resting on the ground passes on
             // what lands on it.
             for (int pass = 0; pass < 8; pass++)
@@ -143,7 +136,7 @@ namespace UnityEngine
                         Collider2D a = colliders[i], b = colliders[j];
                         if (!Meet(a, b) || !Overlap(a.bounds, b.bounds, out var dx, out var dy)) continue;
                         now.Add((a, b));
-                        if (!a.isTrigger && !b.isTrigger) points[(a, b)] = PushOut(a, b, dx, dy);
+                        if (!a.isTrigger && !b.isTrigger) PushOut(a, b, dx, dy);
                     }
 
             var before = contacts;
@@ -153,9 +146,8 @@ namespace UnityEngine
                 if (a.isTrigger || b.isTrigger) Tell(a, b, before.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
                 else if (!before.Contains((a, b)))
                 {
-                    var point = new[] { new ContactPoint2D { point = points[(a, b)] } };
-                    Send(a, "OnCollisionEnter2D", new Collision2D { collider = b, contacts = point });
-                    Send(b, "OnCollisionEnter2D", new Collision2D { collider = a, contacts = point });
+                    Send(a, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    Send(b, "OnCollisionEnter2D", new Collision2D { collider = a });
                 }
             }
             foreach (var (a, b) in before.Where(p => !now.Contains(p) && (p.Item1.isTrigger || p.Item2.isTrigger)))
@@ -174,14 +166,13 @@ namespace UnityEngine
                 if (script.gameObject.activeInHierarchy && !script.destroyed) Engine.Send(script, message, argument);
         }
 
-        /// <summary>Pushes the moving bodies apart along the shallower axis; returns a point inside the overlap.</summary>
-        static Vector2 PushOut(Collider2D a, Collider2D b, float dx, float dy)
+        /// <summary>Pushes the moving bodies apart along the shallower axis.</summary>
+        static void PushOut(Collider2D a, Collider2D b, float dx, float dy)
         {
             Bounds ba = a.bounds, bb = b.bounds;
-            Vector2 point = new Vector2(Math.Max(ba.min.x, bb.min.x) + Math.Max(dx, 0) / 2, Math.Max(ba.min.y, bb.min.y) + Math.Max(dy, 0) / 2);
             Rigidbody2D ra = a.body, rb = b.body;
             bool am = ra != null && ra.moves, bm = rb != null && rb.moves;
-            if (!am && !bm) return point;
+            if (!am && !bm) return;
             bool alongX = dx < dy;
             float sign = (alongX ? ba.center.x < bb.center.x : ba.center.y < bb.center.y) ? -1 : 1;
             float depth = Math.Max(alongX ? dx : dy, 0), share = am && bm ? 0.5f : 1;
@@ -198,7 +189,6 @@ namespace UnityEngine
                 rb.transform.position -= (Vector3)(axis * (sign * depth * share));
                 if ((va - vb) * sign < 0) rb.velocity += axis * (shared - vb);
             }
-            return point;
         }
 
         static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
